@@ -424,7 +424,8 @@ namespace System
 		/// <returns>Starting date of given week of year.</returns>
 		public static PersianDate StartingDateOfWeek(int WeekOfYear, int Year)
 		{
-			return new PersianDate(DateTime.Now);
+			// Week 1 starts on the Saturday on or before 1 Farvardin; each later week 7 days on.
+			return StartingDateOfWeek(new PersianDate(Year, 1, 1)).AddDays(7 * (WeekOfYear - 1));
 		}
 		/// <summary>
 		/// Converts the value of instance to DateTime.

@@ -115,6 +115,13 @@ namespace Tests
 			Assert.Equal(1, lastOfMonth.AddDays(1).WeekOfMonth);
 		}
 
+		[Fact]
+		public void WeekOfYearStartsOnTheSaturdayOnOrBeforeTheNewYear()
+		{
+			Assert.Equal("1402/12/26 00:00:00", PersianDate.StartingDateOfWeek(1, 1403).ToString("G"));
+			Assert.Equal("1403/02/01 00:00:00", PersianDate.StartingDateOfWeek(6, 1403).ToString("G"));
+		}
+
 		#endregion
 
 		#region Arithmetic
