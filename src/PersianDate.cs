@@ -18,7 +18,7 @@ namespace System
 
 		/// <summary>
 		/// The single source for DateTime, TimeOfDay, GregorianDayOfWeek, week numbers and all
-		/// arithmetic; the setters below never touch it.
+		/// arithmetic; the setters below move it and rebuild every field from it.
 		/// </summary>
 		DateTime _GDate;
 		int _Day;
@@ -106,10 +106,7 @@ namespace System
 		public int Day
 		{
 			get { return _Day; }
-			// Changing a component through a setter leaves the stored Gregorian value, weekday and
-			// cached week unchanged, so ToDateTime, AddDays and WeekOfYear keep using the old date
-			// while ToString shows the new fields.
-			set { _Day = value; }
+			set { _SetComponents(_Year, _Month, value, _Hour, _Minute, _Second); }
 		}
 		/// <summary>
 		/// Gets or sets the month component of the date represented by this instance.
@@ -117,7 +114,7 @@ namespace System
 		public int Month
 		{
 			get { return _Month; }
-			set { _Month = value; }
+			set { _SetComponents(_Year, value, _Day, _Hour, _Minute, _Second); }
 		}
 		/// <summary>
 		/// Gets or sets the year component of the date represented by this instance.
@@ -125,7 +122,7 @@ namespace System
 		public int Year
 		{
 			get { return _Year; }
-			set { _Year = value; }
+			set { _SetComponents(value, _Month, _Day, _Hour, _Minute, _Second); }
 		}
 		/// <summary>
 		/// Gets or sets the hour component of the date represented by this instance.
@@ -133,7 +130,7 @@ namespace System
 		public int Hour
 		{
 			get { return _Hour; }
-			set { _Hour = value; }
+			set { _SetComponents(_Year, _Month, _Day, value, _Minute, _Second); }
 		}
 		/// <summary>
 		/// Gets or sets the minute component of the date represented by this instance.
@@ -141,7 +138,7 @@ namespace System
 		public int Minute
 		{
 			get { return _Minute; }
-			set { _Minute = value; }
+			set { _SetComponents(_Year, _Month, _Day, _Hour, value, _Second); }
 		}
 		/// <summary>
 		/// Gets or sets the second component of the date represented by this instance.
@@ -149,7 +146,7 @@ namespace System
 		public int Second
 		{
 			get { return _Second; }
-			set { _Second = value; }
+			set { _SetComponents(_Year, _Month, _Day, _Hour, _Minute, value); }
 		}
 		/// <summary>
 		/// Gets the Gregorian day of week represented by this instance.
@@ -567,6 +564,14 @@ namespace System
 		#endregion
 
 		#region Private Functions
+		/// <summary>
+		/// Moves this instance to the given Persian date and time, keeping the fraction of a second
+		/// and the kind of the stored value; an out-of-range component throws, as in the constructors.
+		/// </summary>
+		void _SetComponents(int PYear, int PMonth, int PDay, int h, int m, int s)
+		{
+			this = new PersianDate(_GDate + (new DateTime(PYear, PMonth, PDay, h, m, s, 0, JCal) - new DateTime(_Year, _Month, _Day, _Hour, _Minute, _Second, 0, JCal)));
+		}
 		/// <summary>
 		/// Pads the integer part with leading zeros to Length and puts the sign first; e.g. (-5, 3,
 		/// false) gives "-005". The decimal point itself is dropped, so 1.5 becomes "15" with

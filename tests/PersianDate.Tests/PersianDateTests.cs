@@ -174,6 +174,7 @@ namespace Tests
 		public void SetComponentsAreFormatted()
 		{
 			PersianDate pd = new PersianDate(1403, 3, 5, 8, 3, 9);
+			Assert.Equal(11, pd.WeekOfYear);
 			pd.Year = 1404;
 			pd.Month = 4;
 			pd.Day = 7;
@@ -181,6 +182,10 @@ namespace Tests
 			pd.Minute = 20;
 			pd.Second = 30;
 			Assert.Equal("1404/04/07 10:20:30", pd.ToString("G"));
+			Assert.Equal(new DateTime(2025, 6, 28, 10, 20, 30), pd.ToDateTime());
+			Assert.Equal(PersianDayOfWeek.شنبه, pd.DayOfWeek);
+			Assert.Equal(16, pd.WeekOfYear);
+			Assert.Equal("1404/04/08", pd.AddDays(1).ToString("d"));
 		}
 
 		#endregion
