@@ -227,7 +227,7 @@ namespace System
 			int t = (int)GregorianDayOfWeek;
 			// Maps Gregorian Sunday=0..Saturday=6 onto Persian Saturday=0..Friday=6: Saturday (6)
 			// becomes 0 and every other day shifts by one, e.g. Monday (1) becomes 2.
-			if (t == 6) return PersianDayOfWeek.شنبه;
+			if (GregorianDayOfWeek == System.DayOfWeek.Saturday) return PersianDayOfWeek.شنبه;
 			else return (PersianDayOfWeek)(t + 1);
 		}
 
@@ -407,7 +407,7 @@ namespace System
 			// Saturday (6) stays. The time of day is kept, not reset to midnight.
 			int d = (int)Pd._GDate.DayOfWeek;
 			DateTime dt;
-			if (d != 6)
+			if (Pd._GDate.DayOfWeek != System.DayOfWeek.Saturday)
 				dt = Pd._GDate.AddDays(-(d + 1));
 			else
 				dt = Pd._GDate;
