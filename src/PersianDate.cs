@@ -508,19 +508,19 @@ namespace System
 		{
 			switch (format)
 			{
-				case "d": return fn(Year)+"/"+fn(Month)+"/"+fn(Day);
+				case "d": return TwoDigits(Year)+"/"+TwoDigits(Month)+"/"+TwoDigits(Day);
 				// Long forms print day and year without padding and use the Persian comma between
 				// weekday and day.
 				case "D": return GetDayOfWeekName(this.DayOfWeek) + "، " + this.Day + " " + GetMonthName((PersianMonth)(this.Month)) + " " + this.Year;
-				case "f": return GetDayOfWeekName(this.DayOfWeek) + "، " + this.Day + " " + GetMonthName((PersianMonth)(this.Month)) + " " + this.Year + " " + fn(Hour) + ":" + fn(Minute);
-				case "F": return GetDayOfWeekName(this.DayOfWeek) + "، " + this.Day + " " + GetMonthName((PersianMonth)(this.Month)) + " " + this.Year + " " + fn(Hour) + ":" + fn(Minute) + ":" + fn(Second);
-				case "g": return fn(Year)+"/"+fn(Month)+"/"+fn(Day)+" "+fn(Hour)+":"+fn(Minute);
-				case "G": return fn(Year)+"/"+fn(Month)+"/"+fn(Day)+" "+fn(Hour)+":"+fn(Minute)+":"+fn(Second);
+				case "f": return GetDayOfWeekName(this.DayOfWeek) + "، " + this.Day + " " + GetMonthName((PersianMonth)(this.Month)) + " " + this.Year + " " + TwoDigits(Hour) + ":" + TwoDigits(Minute);
+				case "F": return GetDayOfWeekName(this.DayOfWeek) + "، " + this.Day + " " + GetMonthName((PersianMonth)(this.Month)) + " " + this.Year + " " + TwoDigits(Hour) + ":" + TwoDigits(Minute) + ":" + TwoDigits(Second);
+				case "g": return TwoDigits(Year)+"/"+TwoDigits(Month)+"/"+TwoDigits(Day)+" "+TwoDigits(Hour)+":"+TwoDigits(Minute);
+				case "G": return TwoDigits(Year)+"/"+TwoDigits(Month)+"/"+TwoDigits(Day)+" "+TwoDigits(Hour)+":"+TwoDigits(Minute)+":"+TwoDigits(Second);
 				// Day is left unpadded here, unlike the numeric forms.
 				case "m": return Day + " " + GetMonthName((PersianMonth)Month);
-				case "t": return fn(Hour)+":"+fn(Minute);
-				case "T": return fn(Hour)+":"+fn(Minute)+":"+fn(Second);
-				case "u": return fn(Year)+"-"+fn(Month)+"-"+fn(Day)+" "+fn(Hour)+":"+fn(Minute)+":"+fn(Second);
+				case "t": return TwoDigits(Hour)+":"+TwoDigits(Minute);
+				case "T": return TwoDigits(Hour)+":"+TwoDigits(Minute)+":"+TwoDigits(Second);
+				case "u": return TwoDigits(Year)+"-"+TwoDigits(Month)+"-"+TwoDigits(Day)+" "+TwoDigits(Hour)+":"+TwoDigits(Minute)+":"+TwoDigits(Second);
 				case "y": return GetMonthName((PersianMonth)Month) + " " + Year;
 				// Any other format, including null, falls back to the sortable "u" form via
 				// ToString().
@@ -616,7 +616,7 @@ namespace System
 		/// Pads single-character values to two, so 7 gives "07"; values already two or more
 		/// characters, such as a four-digit year, are returned unchanged.
 		/// </summary>
-		static string fn(double Number)
+		static string TwoDigits(double Number)
 		{
 			if(Number.ToString().Length == 1)
 				return "0" + Number.ToString();
